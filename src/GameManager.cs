@@ -401,8 +401,7 @@ public class GameManager : MonoBehaviour
 			if (AppController.videoWatched) {
 				missionCount -= AppController.menkilled;
 			}
-			// Both texts start at the target; current presumably counts down elsewhere through
-			// currentCounter.
+			// Both texts start at the target; SharkMouth counts current down through currentCounter.
 			total.text = missionCount.ToString ();
 			current.text = missionCount.ToString ();
 			currentCounter = missionCount;

@@ -14,9 +14,10 @@ public class Loading : MonoBehaviour
         PlayerPrefs.SetInt("AdColony", 0);
         // Keeps the screen from dimming while the game runs.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        Invoke("LoadingBarMoment", 2f);
     }
     public void LoadingBarMoment()
     {
-
+        SceneManager.LoadScene("main_Menu");
     }
 }
