@@ -92,7 +92,9 @@ public static class Host
         (from ?? SceneManager.GetActiveScene().GetRootGameObjects())
             .SelectMany(g => Objects(g.transform.Cast<Transform>().Select(t => t.gameObject)).Prepend(g));
 
-    public static GameObject Find(string name) => Objects().FirstOrDefault(g => g.name == name);
+    /// <summary>The object of that name, an active one first.</summary>
+    public static GameObject Find(string name) =>
+        Objects().Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
 
     static void Show(GameObject g, string indent)
     {

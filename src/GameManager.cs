@@ -396,10 +396,13 @@ public class GameManager : MonoBehaviour
 				// setup.
 				transform.GetChild (4).gameObject.SetActive (false);
 			}
-			// After a watched video, the kills already recorded in AppController are subtracted
-			// from the target. Nothing here keeps the result above zero.
+			// After a watched video, the kills made since the last start without one are subtracted
+			// from the target, once. Nothing here keeps the result above zero.
 			if (AppController.videoWatched) {
 				missionCount -= AppController.menkilled;
+				AppController.videoWatched = false;
+			} else {
+				AppController.menkilled = 0;
 			}
 			// Both texts start at the target; SharkMouth counts current down through currentCounter.
 			total.text = missionCount.ToString ();

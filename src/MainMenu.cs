@@ -110,7 +110,7 @@ public class MainMenu : MonoBehaviour
     public void rateUs()
     {
         Click();
-        PlayerPrefs.SetInt("Rate", 1);
+        PlayerPrefs.SetInt("RateUs", 1);
         PlayerPrefs.Save();
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
     }

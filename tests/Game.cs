@@ -43,6 +43,13 @@ public abstract class Game
     protected static string Text(string name) => Find(name).GetComponentInChildren<Text>().text;
     protected static string[] ActivePrey() => Host.Objects().Where(g => g.tag == "Prey" && g.activeInHierarchy).Select(g => g.name).ToArray();
 
+    /// <summary>The shark swims to the first active prey, then waits till it has died.</summary>
+    protected static void EatPrey(int count)
+    {
+        for (int i = 0; i < count; i++)
+            Play("goto " + ActivePrey()[0], "wait 2");
+    }
+
     /// <summary>The lines printed so far that name one of the given calls, in order.</summary>
     protected string[] Printed(params string[] calls) =>
         output.ToString().Split('\n').Select(l => l.Trim()).Where(l => calls.Any(l.StartsWith)).ToArray();
