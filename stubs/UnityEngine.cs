@@ -67,7 +67,7 @@ namespace UnityEngine
         /// <summary>Start, once, on each active behaviour that has not started; returns them all.</summary>
         static List<MonoBehaviour> StartAll()
         {
-            var behaviours = Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+            var behaviours = Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (var b in behaviours.Where(b => !b.started))
             {
                 b.started = true;
@@ -129,10 +129,9 @@ namespace UnityEngine
         public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : this;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-        public override string ToString() => $"({x:0.0}, {y:0.0}, {z:0.0})";
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
     public enum KeyCode { Escape }
 
     public static class Mathf
@@ -215,13 +214,9 @@ namespace UnityEngine
                 forward = to.normalized;
         }
 
+        /// <summary>Moves along the object's own axes.</summary>
         public void Translate(Vector3 v, Space relativeTo)
         {
-            if (relativeTo == Space.World)
-            {
-                position += v;
-                return;
-            }
             var right = Vector3.Cross(Vector3.up, forward).normalized;
             if (right.magnitude == 0)
                 right = new Vector3(1, 0, 0);
@@ -229,12 +224,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool started;
 
