@@ -3,11 +3,11 @@ using UnityEngine;
 public class LookAtCamera : MonoBehaviour
 {
 
-    Transform mianCamera;
+    Transform mainCamera;
 
     void Start()
     {
-        mianCamera = GameObject.FindWithTag("MainCamera").transform;
+        mainCamera = GameObject.FindWithTag("MainCamera").transform;
         // Turns to face the camera every 6 s rather than every frame. An object tagged MainCamera
         // must exist at Start.
         InvokeRepeating("LookCamera", 0f, 6f);
@@ -15,6 +15,6 @@ public class LookAtCamera : MonoBehaviour
     }
     void LookCamera()
     {
-        transform.LookAt(mianCamera);
+        transform.LookAt(mainCamera);
     }
 }
