@@ -430,7 +430,7 @@ public class GameManager : MonoBehaviour
 		// Tries the ad networks in a fixed order: Unity Ads, then an AdMob interstitial, then
 		// Heyzap, and StartApp as the last resort. Only the first available one is shown.
 		if (!ispaused) {
-			admob.Admob.Instance ().showNativeBannerRelative (new AdSize (280, 250),
+			Admob.Instance ().showNativeBannerRelative (new AdSize (280, 250),
 				AdPosition.MIDDLE_LEFT, 0, "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX", "Native3");
 			if (Advertisement.IsReady ()) {
 				Advertisement.Show ();
